@@ -33,10 +33,10 @@ public class UIWeaponConfig
     //绑定数据
     public void BindData()
     {
-        ConfigAnalyse.StrToIntArry(levelInfo, ref levelInfos);
-        ConfigAnalyse.StrToStringArry(weaponModel, ref weaponModels);
-        ConfigAnalyse.StrToIntArry(evoPrice, ref evoPrices);
-        ConfigAnalyse.StrToIntArry(oneKeyPrice, ref oneKeyPrices);
+        EquipmentManager.StrToIntArry(levelInfo, ref levelInfos);
+        EquipmentManager.StrToStringArry(weaponModel, ref weaponModels);
+        EquipmentManager.StrToIntArry(evoPrice, ref evoPrices);
+        EquipmentManager.StrToIntArry(oneKeyPrice, ref oneKeyPrices);
     }
 
 }
