@@ -340,7 +340,7 @@ public class UIWeaponManager : MonoBehaviour
     public bool IsCurWeaponMaxLevel()
     {
         int weaponId = GetCurWeaponId();
-        return CanWeaponUpgrade(weaponId);
+        return !CanWeaponUpgrade(weaponId);
     }
 
     //当前武器是否满进阶等级
