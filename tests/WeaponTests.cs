@@ -113,6 +113,10 @@ public class WeaponTests {
 		Assert.False(wm.CanWeaponUpgrade(1100));
 		Assert.False(wm.GetCanEvolve(1100));
 		Assert.True(wm.IsCurWeaponMaxEvoLevel());
+		ItemManager.instance.UpgradeItemTo(1100, 5);
+		Assert.True(EquipmentManager.instance.IsWeaponMaxLvel());
+		PlayerUtils.Save("CurrentRoleId", 101);
+		Assert.False(EquipmentManager.instance.IsWeaponMaxLvel());
 	}
 
 	[Fact]

@@ -210,7 +210,7 @@ public class EquipmentManager : MonoBehaviour {
 
 	//检查能不能升级
 	public bool IsWeaponMaxLvel() {
-		Item weaponItem = ItemManager.instance.GetItem(1100);
+		Item weaponItem = ItemManager.instance.GetItem(UIWeaponManager.instance.GetCurWeaponId());
 		if (weaponItem.Level>=EquipMaxLeve) {
 			return true;
 		}
