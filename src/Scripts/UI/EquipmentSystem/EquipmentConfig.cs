@@ -23,7 +23,7 @@ public class EquipmentConfig {
 	private int[] levelQualitys;		//等级对应的品质
 	private string[] levelModels;		//等级对应的模型
 
-	public void InitDta() {
+	public void InitData() {
 		EquipmentManager.StrToIntArry(levelUpPrice,ref upgradePrices);
 		EquipmentManager.StrToIntArry(levelsCd,ref levelCD);
 		EquipmentManager.StrToIntArry(levelsDamage,ref levelDamages);

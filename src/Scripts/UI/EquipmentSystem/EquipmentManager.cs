@@ -65,7 +65,7 @@ public class EquipmentManager : MonoBehaviour {
 		equips = new List<EquipmentConfig>();
 		FileUtil.loadConfig("EquipmentConfig", ref equips, OnCfgUpdateResult, false);
 		foreach (EquipmentConfig ec in equips) {
-			ec.InitDta();
+			ec.InitData();
 		}
 		UIWeaponManager.instance.Initialize();
 	}

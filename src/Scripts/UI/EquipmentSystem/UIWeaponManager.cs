@@ -233,9 +233,9 @@ public class UIWeaponManager : MonoBehaviour
     }
 
     //设置武器的升级次数
-    void SetUpgradeCount(int weapond, int upgradeCount)
+    void SetUpgradeCount(int weaponId, int upgradeCount)
     {
-        PlayerUtils.Save("UISetUpgradeCount" + weapond, upgradeCount);
+        PlayerUtils.Save("UISetUpgradeCount" + weaponId, upgradeCount);
     }
 
     //得到已经使用的升级次数

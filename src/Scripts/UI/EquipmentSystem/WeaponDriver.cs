@@ -45,16 +45,16 @@ public class WeaponDriver : MonoBehaviour
 
     public Animator  CreateWeaponModel(int level, Transform parentPos)
     {
-        GameObject weaponModal = weaponManager.GetLevelModel(level);
+        GameObject weaponModel = weaponManager.GetLevelModel(level);
         DeleteAllChild(parentPos);
-        weaponModal.transform.parent = parentPos;
-        weaponModal.transform.localPosition = Vector3.zero;
-        weaponModal.transform.localScale = Vector3.one;
-        weaponModal.transform.localRotation = Quaternion.identity;
-        if(weaponModal.GetComponent<Animator>() != null)
+        weaponModel.transform.parent = parentPos;
+        weaponModel.transform.localPosition = Vector3.zero;
+        weaponModel.transform.localScale = Vector3.one;
+        weaponModel.transform.localRotation = Quaternion.identity;
+        if(weaponModel.GetComponent<Animator>() != null)
         {
             
-            return weaponModal.GetComponent<Animator>();
+            return weaponModel.GetComponent<Animator>();
         }else
         {
             return null;
