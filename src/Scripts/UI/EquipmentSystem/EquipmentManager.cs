@@ -37,12 +37,11 @@ public class EquipmentManager : MonoBehaviour {
 	//创造一个配置文件
 	[ContextMenu("创建装备配置")]
 	void CreateEquipConfig() {
-		List<EquipmentConfig> eqs = equips;
-		for (int i = 0; i < eqs.Count; i++) {
-			eqs[i].equipDetailDes = "这是页面上的 装备描述";
-			eqs[i].oneKeyPriceID = 15;
+		for (int i = 0; i < equips.Count; i++) {
+			equips[i].equipDetailDes = "这是页面上的 装备描述";
+			equips[i].oneKeyPriceID = 15;
 		}
-		FileUtil.writeConfigToFile("EquipmentConfig", eqs, false);
+		FileUtil.writeConfigToFile("EquipmentConfig", equips, false);
 
 	}
 

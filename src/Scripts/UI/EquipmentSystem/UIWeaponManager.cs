@@ -119,7 +119,6 @@ public class UIWeaponManager : MonoBehaviour
         buyWeaponId = weaponId;
         curPayPos = pos;
         int curLevel = GetWeaponLevel(weaponId);
-        int evoLevel = GetEvoLevel(weaponId);
 
         LogSender.SaveIntentPayInfo(PayReason.UpgradeItem, weaponId, ItemManager.instance.GetItem(weaponId).Level, curLevel + 1, pos, "");
         PayPrice evoPrice = GetBuyEvolevelPrice(weaponId);
@@ -148,7 +147,6 @@ public class UIWeaponManager : MonoBehaviour
     public void OnBuyOneKeyEvole(int weaponId)
     {
         weaponID = weaponId;
-        UIWeaponConfig uwc = instance.GetWeaponConfig(weaponId);
         int priceID=instance.GetWeaponOneKeyEvoPrice(weaponId,GetEvoLevel(weaponId));
         PayTools.UpgradeMaxItem(weaponId, priceID, GetEvoLevel(weaponId), PayPos.WeaponUpgrade, OneKeyEvoResult);
     }
@@ -209,7 +207,6 @@ public class UIWeaponManager : MonoBehaviour
     //增加进阶
     public void AddEvoLevel(int weaponId)
     {
-        int curLevel = GetWeaponLevel(weaponId);
         int curEvoLevel = GetEvoLevel(weaponId);
         int maxLevel = GetWeaponMaxLevel(curEvoLevel);
         if (curEvoLevel < GetWeaponMaxEvoLevel())
@@ -443,9 +440,8 @@ public class UIWeaponManager : MonoBehaviour
     [ContextMenu("修改武器配置文件")]
     public void ChangeWeaponConfig()
     {
-        UIWeaponConfig uwc = weaponConfig;
         weaponConfig.oneKeyPrice = "15,15";
 
-        FileUtil.writeConfigToFile("UIWeaponConfig", uwc, false);
+        FileUtil.writeConfigToFile("UIWeaponConfig", weaponConfig, false);
     }
 }
